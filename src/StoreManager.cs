@@ -81,7 +81,7 @@ public class StoreManager : MonoBehaviour
         }
         if (ActiveItemIndicator.Length > 0)
         {
-            ActiveItemIndicator[0].color = Color.yellow;
+            ActiveItemIndicator[currentItem].color = Color.yellow;
         }
         totalEarnedCash.text = PlayerPrefs.GetInt("UserEarnedCash") + string.Empty;
         totalItems = forSaleItems.Length;
