@@ -55,7 +55,8 @@ public class Engine
             if (!o.activeInHierarchy) continue;
             var line = "  " + o.name;
             if (o.GetComponent<Text>() is Text text) line += " \"" + text.text + "\"";
-            if (o.GetComponent<Image>() is Image image) line += " " + image.sprite?.name + (image.color == Color.yellow ? " (yellow)" : "");
+            if (o.GetComponent<Image>()?.sprite is Sprite sprite) line += " " + sprite.name;
+            if (o.GetComponent<Image>()?.color == Color.yellow) line += " (yellow)";
             if (o.GetComponent<Button>() is Button button) line += button.interactable ? " (open)" : " (locked)";
             if (o.GetComponent<AudioSource>() is AudioSource audio) line += audio.enabled ? " (sound on)" : " (sound off)";
             lines.Add(line);

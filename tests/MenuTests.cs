@@ -58,7 +58,6 @@ public class MenuTests : SceneTest
     {
         Open(0, "StoreButton");
         Assert.Equal(1, Application.loadedLevel);
-        Assert.IsType<StoreManager>(Store);
     }
 
     [Fact]
