@@ -10,7 +10,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G1_StartSetsSoundsAndHidesThePanels()
+    public void StartSetsSoundsAndHidesThePanels()
     {
         PlayerPrefs.SetString("MusicStatus", "OFF");
         Open(2);
@@ -21,7 +21,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G2_PauseAndResumeByButtonOrEscape()
+    public void PauseAndResumeByButtonOrEscape()
     {
         Open(2, "PauseButton");
         AssertTimeAndSound(0);
@@ -41,7 +41,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G3_FailedOrClearedStopsTheGameAndEscapeDoesNotPause()
+    public void FailedOrClearedStopsTheGameAndEscapeDoesNotPause()
     {
         Open(2, "Levelfailed", "Escape");
         AssertTimeAndSound(0);
@@ -55,7 +55,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G4_RestartHomeNextAndLoadGameLevel()
+    public void RestartHomeNextAndLoadGameLevel()
     {
         StoreManager.LoadedLevel = "Level4";
         Open(2, "LoadGameLevel", "LevelCleared", "RestartButton");
@@ -74,7 +74,7 @@ public class GameplayTests : SceneTest
     }
 
     [Fact]
-    public void G5_NitroHeldBetweenDownAndUp()
+    public void NitroHeldBetweenDownAndUp()
     {
         Open(2, "NosBosstButtonDown");
         Assert.True(PlayerCarExtraEffects.NosStat);

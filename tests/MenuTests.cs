@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests : SceneTest
 {
     [Fact]
-    public void M1_StartSetsSwitchesFromSettingsAndShowsTheMenu()
+    public void StartSetsSwitchesFromSettingsAndShowsTheMenu()
     {
         PlayerPrefs.SetString("SoundStatus", "OFF");
         Open(0);
@@ -18,7 +18,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M2_SwitchesFlipTheSettingAndTheClickPlaysAfterTheChange()
+    public void SwitchesFlipTheSettingAndTheClickPlaysAfterTheChange()
     {
         Open(0, "SoundControlerButton", "MusicControlerButton");
         Assert.Equal("OFF", PlayerPrefs.GetString("SoundStatus"));
@@ -32,7 +32,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M3_SettingsOpenAndClose()
+    public void SettingsOpenAndClose()
     {
         Open(0, "MissionSelectionButton");
         Assert.True(UI.SettingPanel.activeInHierarchy);
@@ -43,7 +43,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M4_QualityStepsAndIsPrinted()
+    public void QualityStepsAndIsPrinted()
     {
         var level = QualitySettings.GetQualityLevel();
         Open(0, "Decrease");
@@ -54,14 +54,14 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M5_StoreButtonLoadsTheStore()
+    public void StoreButtonLoadsTheStore()
     {
         Open(0, "StoreButton");
         Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]
-    public void M6_EscapeTogglesQuitAndClosesSettings()
+    public void EscapeTogglesQuitAndClosesSettings()
     {
         Open(0, "Escape");
         Assert.True(UI.QuitPanel.activeInHierarchy);
@@ -78,7 +78,7 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
-    public void M7_ShareAndMoreGames()
+    public void ShareAndMoreGames()
     {
         Open(0, "ShareButton", "MoreButton");
         Assert.Contains("share: ", Output);

@@ -6,7 +6,7 @@ public class StoreTests : SceneTest
     Color IndicatorColor(int car) => Store.ActiveItemIndicator[car].color;
 
     [Fact]
-    public void S1_StartUnlocksLevelsAndShowsTheCurrentCar()
+    public void StartUnlocksLevelsAndShowsTheCurrentCar()
     {
         PlayerPrefs.SetInt("L1", 1);
         PlayerPrefs.SetInt("L3", 1);
@@ -21,7 +21,7 @@ public class StoreTests : SceneTest
     }
 
     [Fact]
-    public void S2_NextAndPreviousBrowseAndStopAtTheEnds()
+    public void NextAndPreviousBrowseAndStopAtTheEnds()
     {
         PlayerPrefs.SetString("items_2", "Sold");
         Open(1, "PreviousButton");
@@ -43,7 +43,7 @@ public class StoreTests : SceneTest
     }
 
     [Fact]
-    public void S3_BuyTakesThePriceOrShowsLessCash()
+    public void BuyTakesThePriceOrShowsLessCash()
     {
         PlayerPrefs.SetInt("UserEarnedCash", 5500);
         Open(1, "NextButton", "NextButton", "BuyButton");
@@ -62,7 +62,7 @@ public class StoreTests : SceneTest
     }
 
     [Fact]
-    public void S4_PlayShowsLevelSelectionAndEachLevelButtonLoadsScene2()
+    public void PlayShowsLevelSelectionAndEachLevelButtonLoadsScene2()
     {
         Open(1, "PlayButton");
         Assert.False(Store.CarsParent.activeInHierarchy);
@@ -77,7 +77,7 @@ public class StoreTests : SceneTest
     }
 
     [Fact]
-    public void S5_BackAndEscapeLeaveTheStore()
+    public void BackAndEscapeLeaveTheStore()
     {
         Open(1, "PlayButton", "Escape");
         Assert.True(Store.CarsParent.activeInHierarchy);
